@@ -5,10 +5,7 @@ public class SpawnPoint : MonoBehaviour
     public bool pointIsActive;
 
     private bool isEnabled;
-    /// <summary>
-    /// This starts true, so the point stays off until a WaveDisabler has been left once.
-    /// </summary>
-    private bool isDisabled = true;
+    private bool isDisabled;
 
     private void OnTriggerStay2D(Collider2D collision) {
         if(collision.gameObject.CompareTag("WaveDisabler")){
