@@ -237,6 +237,7 @@ public class JobTests
             Math.Abs(e.transform.position.x - p.position.x) <= 1 && Math.Abs(e.transform.position.y - p.position.y) <= 1));
     }
 
+    // The error paths that the jobs rest on.
     [Fact]
     public void TooLittleMoneyOpensNothingAndTakesNothing()
     {
