@@ -24,9 +24,9 @@ public class PlaceDoorOpener : PlaceUse
     public override void OnTriggerEnter2D(Collider2D collision) {
         base.OnTriggerEnter2D(collision);
 
-        // Any collider entering sets active, but the prompt is only shown for the player.
-        active = true;
+        // Only the player entering sets active and is shown the prompt.
         if(collision.gameObject.CompareTag("Player")){
+            active = true;
             buyUI.GetComponentInChildren<Text>().text = "Press E to open " + thing + " for " + price.ToString();
             buyUI.GetComponentInChildren<Animator>().Play("Active");
 

@@ -23,8 +23,8 @@ public class PlaceUpgrade : PlaceUse
     public override void OnTriggerEnter2D(Collider2D collision) {
         base.OnTriggerEnter2D(collision);
 
-        active = true;
         if(collision.gameObject.CompareTag("Player")){
+            active = true;
             buyUI.GetComponentInChildren<Text>().text = "Press E to buy " + thing + " for " + price.ToString();
             buyUI.GetComponentInChildren<Animator>().Play("Active");
 

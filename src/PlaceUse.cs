@@ -24,9 +24,9 @@ public class PlaceUse : MonoBehaviour
     }
 
     private void OnTriggerExit2D(Collider2D collision) {
-        // Any collider leaving clears active, even if the player is still inside.
-        active = false;
+        // Only the player leaving clears active.
         if(collision.gameObject.CompareTag("Player")){
+            active = false;
             buyUI.GetComponentInChildren<Animator>().Play("Deactive");
 
             

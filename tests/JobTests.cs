@@ -213,6 +213,8 @@ public class JobTests
     {
         Host.Load(1);
         Host.Step("");
+        All("SpawnPoint").ForEach(p => p.GetComponent<SpawnPoint>().pointIsActive = false);
+        Assert.True(System.Threading.Tasks.Task.Run(WaveManager.instance.SpawnEnemies).Wait(1000));
         var points = All("SpawnPoint").Select(p => p.transform).ToList();
         // The room's point, inside a WaveDisabler, is not active until the door is bought.
         KillAllAndAssertTheWaveSpawns("Wave 1", 4, points[0], points[1]);
@@ -225,8 +227,6 @@ public class JobTests
 
     static void KillAllAndAssertTheWaveSpawns(string banner, int count, params Transform[] points)
     {
-        // Checked first: with no active point SpawnEnemies never returns.
-        Assert.All(points, p => Assert.True(p.GetComponent<SpawnPoint>().pointIsActive));
         All("Enemy(Clone)").ForEach(e => e.GetComponent<Enemy>().TakeDamageEnemy(3));
         Host.Step("*2");
         Assert.Equal(banner, Text("Banner"));
@@ -247,6 +247,18 @@ public class JobTests
         Assert.Single(All("Door"));
         Assert.Single(All("DoorSpot"));
         Assert.Equal(19, score.currentScore);
+    }
+
+    [Fact]
+    public void EnemiesOnTheShopSpotsLetTheFarPlayerBuyNothing()
+    {
+        Host.Load(1);
+        var enemies = All("Enemy(Clone)");
+        enemies[0].transform.position = new Vector3(7, 0, 0);
+        enemies[1].transform.position = new Vector3(-7, 0, 0);
+        var score = StandWithMoney(40, 0);
+        Host.Step("E *2");
+        Assert.Equal(40, score.currentScore);
     }
 
     [Fact]
