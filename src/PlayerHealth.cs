@@ -19,7 +19,7 @@ public class PlayerHealth : MonoBehaviour
     void Update()
     {
         // defaultHealth must not be zero, or the bar gets an invalid value from dividing by zero.
-        healthBar.value = (float)currentHealth / (float)defaultHealth;
+        healthBar.value = (float)currentHealth / defaultHealth;
     }
 
     public void TakeDamagePlayer(int DMG){
