@@ -51,12 +51,12 @@ public class WaveManager : MonoBehaviour
 
     public void SpawnEnemies(){
         for(int i = 0; i < currentWaveEnemiesCount; i++){
-            int random = Random.Range(0, enemies.Length);
+            int randomEnemy = Random.Range(0, enemies.Length);
             int randomSpawnPoint = Random.Range(0, spawnPoints.Length);
             // Inactive points are retried by undoing the increment while any spawn point is active.
             if(spawnPoints[randomSpawnPoint].GetComponent<SpawnPoint>().pointIsActive == true){
                 Vector3 addVector = new Vector3(Random.Range(-spawnOffset, spawnOffset), Random.Range(-spawnOffset, spawnOffset), 0);
-                Instantiate(enemies[random], spawnPoints[randomSpawnPoint].position + addVector, transform.rotation);
+                Instantiate(enemies[randomEnemy], spawnPoints[randomSpawnPoint].position + addVector, transform.rotation);
             } else if(System.Array.Exists(spawnPoints, p => p.GetComponent<SpawnPoint>().pointIsActive)){
                 i--;
             }
